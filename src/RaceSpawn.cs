@@ -135,6 +135,9 @@ public class RaceSpawn : MonoBehaviour {
 
 	private void ContinueFromTutorial()
 	{
+		Time.timeScale = 1;
+		TutorialWindow.SetActive(false);
+		PlayerPrefs.SetInt("FirstTime", 1);
 		StartCounterLabel.gameObject.SetActive(true);
 		StartCoroutine(StartCounter(3));
 	}

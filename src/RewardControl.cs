@@ -32,8 +32,7 @@ public class RewardControl : MonoBehaviour {
 				for (int i = 0; i < DisableButtons.Length; i++)
 				DisableButtons[i].isEnabled = false;
 				RewardWindow.SetActive(true);
-				// Color components are 0..1, so values above 1 are clamped.
-				Days[day].color = new Color(0,255,202);
+				Days[day].color = new Color(0, 1, 202/255f);
 				CurrentDay.text = (day+1).ToString();
 			}
 			else

@@ -18,19 +18,17 @@ public class ShiftIndicator : MonoBehaviour {
 		MaxGear = script.GetMaxGear();
 		tacho = script.GetTacho();
 		currentGear = script.GetCurrentGear();
-		// Colour bands sit 0.01 above GearUp's windows, so they don't line up exactly with the
-		// rating.
-		if (tacho >= 0.77f && tacho < 0.81f && currentGear != MaxGear)
+		if (tacho >= 0.76f && tacho < 0.80f && currentGear != MaxGear)
 		{
 			Indicator.gameObject.SetActive(true);
 			Indicator.color = Color.blue;
 		}
-		else if (tacho >= 0.81f && tacho < 0.85f && currentGear != MaxGear)
+		else if (tacho >= 0.80f && tacho < 0.84f && currentGear != MaxGear)
 		{
 			Indicator.gameObject.SetActive(true);
 			Indicator.color = Color.green;
 		}
-		else if (tacho >= 0.85f && currentGear != MaxGear)
+		else if (tacho >= 0.84f && currentGear != MaxGear)
 		{
 			Indicator.gameObject.SetActive(true);
 			Indicator.color = Color.red;
