@@ -82,13 +82,15 @@ public static class Program
 		{
 			if (!o.activeSelf)
 				continue;
-			if (o.GetComponent<UILabel>() != null)
-				Console.WriteLine(o.name + ": " + o.GetComponent<UILabel>().text);
+			UILabel label = o.GetComponent<UILabel>();
 			UISprite sprite = o.GetComponent<UISprite>();
+			UIButton button = o.GetComponent<UIButton>();
+			if (label != null)
+				Console.WriteLine(o.name + ": " + label.text);
 			if (sprite != null)
 				Console.WriteLine(o.name + ": fill " + sprite.fillAmount + ", colour " + sprite.color.r + " " + sprite.color.g + " " + sprite.color.b);
-			if (o.GetComponent<UIButton>() != null)
-				Console.WriteLine(o.name + ": " + (o.GetComponent<UIButton>().isEnabled ? "enabled" : "disabled"));
+			if (button != null)
+				Console.WriteLine(o.name + ": " + (button.isEnabled ? "enabled" : "disabled"));
 		}
 		if (built == "HalfMileTrack")
 			Console.WriteLine("Arrow: " + Find("Arrow").transform.eulerAngles.z);
