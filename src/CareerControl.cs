@@ -13,9 +13,9 @@ public class CareerControl : MonoBehaviour {
 		career = PlayerPrefs.GetInt("Career");
 		
 		
-		// At step 1 with fewer than two bosses, the window stays hidden and buttons stay
-		// enabled; RewardControl opens it from two bosses on.
-		if(career == 1 && PlayerPrefs.GetInt("Bosses") < 2){
+		// At step 1 with fewer than two bosses, or once the career is done (2), the window
+		// stays hidden and buttons stay enabled; RewardControl opens it from two bosses on.
+		if(career == 2 || (career == 1 && PlayerPrefs.GetInt("Bosses") < 2)){
 			CareerWindow.SetActive(false);
 			return;
 		}

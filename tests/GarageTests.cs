@@ -45,6 +45,9 @@ public class GarageTests : GameTest
 
 		Run("set Career 21", "load Garage");
 		Assert.Equal("You won the half-mile race!", Label("CareerWindow"));
+		Run("press Garage StartEvent", "load Garage");
+		Assert.False(Shown("CareerWindow"));
+		Assert.True(Find<UIButton>("Play").isEnabled);
 	}
 
 	[Fact]
