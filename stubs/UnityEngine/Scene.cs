@@ -81,9 +81,9 @@ namespace UnityEngine
 				if (body.constraints == RigidbodyConstraints.FreezePosition)
 					body.velocity = new Vector3(0, 0, 0);
 				else
-					body.velocity = new Vector3(body.velocity.x + body.pending.x * dt, body.velocity.y + body.pending.y * dt, body.velocity.z + body.pending.z * dt);
+					body.velocity = body.velocity + body.pending * dt;
 				body.pending = new Vector3(0, 0, 0);
-				o.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z + body.velocity.z * dt);
+				o.transform.position = p + body.velocity * dt;
 				foreach (Collider trigger in triggers)
 				{
 					float z = trigger.transform.position.z;
@@ -107,8 +107,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			Vector3 a = mode == ForceMode.Force ? force * (1 / mass) : force;
-			pending = new Vector3(pending.x + a.x, pending.y + a.y, pending.z + a.z);
+			pending = pending + (mode == ForceMode.Force ? force * (1 / mass) : force);
 		}
 	}
 

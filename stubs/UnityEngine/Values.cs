@@ -23,6 +23,11 @@ namespace UnityEngine
 		{
 			return new Vector3(v.x * d, v.y * d, v.z * d);
 		}
+
+		public static Vector3 operator +(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		}
 	}
 
 	// Rotations are only handed on, never computed, so a plain value stands for one.
