@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq.Expressions;
 
 /// <summary>
 /// Daily login reward popup; shown only when a "Reward" tagged object exists, and skipped on first
