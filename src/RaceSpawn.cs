@@ -35,7 +35,7 @@ public class RaceSpawn : MonoBehaviour {
 	private bool GoodShift = false;
 	private bool NitroFlag = false;
 	public float distance = 0;
-	private Vector3 direction = new Vector3(0f, 0f, 1f);
+	private Vector3 direction = Vector3.forward;
 	private GameObject Body;
 	private GameObject FrontWheels;
 	private GameObject BackWheels;
@@ -92,8 +92,7 @@ public class RaceSpawn : MonoBehaviour {
 			case 0: CreateOpponent(); break;
 			case 1: CreateTournamentOpponent(); break;
 			case 2: 
-				Vector3 tmp = new Vector3(Finish.transform.position.x, Finish.transform.position.y, Pos[1]);
-				Finish.transform.position = tmp;
+				Finish.transform.position = new Vector3(Finish.transform.position.x, Finish.transform.position.y, Pos[1]);
 				CreateBoss(); 
 				break;
 			case 3: 
@@ -172,9 +171,9 @@ public class RaceSpawn : MonoBehaviour {
 
 		Gears = player.GetComponent<Car>().Gears;
 
-		Body = player.GetComponent<Car>().Body as GameObject;
-		FrontWheels = player.GetComponent<Car>().FrontWheels as GameObject;
-		BackWheels = player.GetComponent<Car>().BackWheels as GameObject;
+		Body = player.GetComponent<Car>().Body;
+		FrontWheels = player.GetComponent<Car>().FrontWheels;
+		BackWheels = player.GetComponent<Car>().BackWheels;
 
 		// Index 0 is neutral and stays 0, so accelerating in neutral never passes the speed test
 		// in DriveControl. Gear i tops out at i/Gears of MaxSpeed, e.g. 4 gears at 200 give 50,
@@ -185,7 +184,7 @@ public class RaceSpawn : MonoBehaviour {
 			GearSpeed[i] = i*MaxSpeed/Gears;
 		}
 
-		FrontLights = player.GetComponent<Car>().FrontLights as GameObject;
+		FrontLights = player.GetComponent<Car>().FrontLights;
 
 		FrontLights.SetActive(true);
 		player.audio.enabled = true;
@@ -343,8 +342,7 @@ public class RaceSpawn : MonoBehaviour {
 
 	private GameObject CreateRandomCar(int n)
 	{
-		GameObject car = null;
-		car = OpponentCars[n];
+		GameObject car = OpponentCars[n];
 
 		opponent = Instantiate(car, OpponentSpawn.position, OpponentSpawn.rotation) as GameObject;
 	
@@ -400,7 +398,7 @@ public class RaceSpawn : MonoBehaviour {
 		int spoilerIndex = UnityEngine.Random.Range(0, 5);
 		if (spoilerIndex > 0)
 		{
-			GameObject carBody =  opponent.GetComponent<Car>().Body as GameObject;
+			GameObject carBody =  opponent.GetComponent<Car>().Body;
 			Transform spoilerTransform = opponent.GetComponent<Car>().SpoilerPos;
 			GameObject spoiler = Instantiate(Spoilers[spoilerIndex], spoilerTransform.position, spoilerTransform.rotation) as GameObject;
 			spoiler.transform.parent = carBody.transform;
