@@ -72,14 +72,14 @@ public class RaceSpawn : MonoBehaviour {
 
 		// Track code packs two values: tens give the tier (MainPoints x = tier * 50), units give
 		// the race type. Example: 23 means tier 2, boss race.
-		int Points = CurTrack/10;
+		int tier = CurTrack/10;
 
-		MainPoints.transform.position = new Vector3(Points * 50, 0, 0);
+		MainPoints.transform.position = new Vector3(tier * 50, 0, 0);
 
 		// Random finish distance; boss and career races override it to the far position below.
 		Finish.transform.position = new Vector3(Finish.transform.position.x, Finish.transform.position.y, Pos[UnityEngine.Random.Range(0, 2)]);
 
-		int track = CurTrack % 10;
+		int raceType = CurTrack % 10;
 	
 		/*-------------------------------------------------------------------------------------------------------------*/
 		CarState = PlayerPrefs.GetInt("CarState");
@@ -87,7 +87,7 @@ public class RaceSpawn : MonoBehaviour {
 		// Player must exist first: CreateOpponent passes PlayerAcceleration and PlayerMass, which
 		// CreatePlayer sets.
 		CreatePlayer();
-		switch (track)
+		switch (raceType)
 		{
 			case 0: CreateOpponent(); break;
 			case 1: CreateTournamentOpponent(); break;
@@ -154,20 +154,20 @@ public class RaceSpawn : MonoBehaviour {
 
 		// Each upgrade level adds a fixed fraction of the base value. Example: Engine 2, Inject 1,
 		// Turbo 1 gives 0.15, so a 200 top speed becomes 230.
-		float EngineUp = PlayerPrefs.GetInt("Engine") * 0.05f + PlayerPrefs.GetInt("Inject") * 0.02f + PlayerPrefs.GetInt("Turbo") * 0.03f;
-		float speedUp = EngineUp * playerMaxSpeed;
+		float speedFactor = PlayerPrefs.GetInt("Engine") * 0.05f + PlayerPrefs.GetInt("Inject") * 0.02f + PlayerPrefs.GetInt("Turbo") * 0.03f;
+		float speedUp = speedFactor * playerMaxSpeed;
 
-		float P_EngineUp = PlayerPrefs.GetInt("Engine") * 0.05f + PlayerPrefs.GetInt("Transmission") * 0.02f + PlayerPrefs.GetInt("Turbo") * 0.03f + PlayerPrefs.GetInt("NOS") * 0.01f;
-		float P_speedUp = P_EngineUp * playerPower;
+		float powerFactor = PlayerPrefs.GetInt("Engine") * 0.05f + PlayerPrefs.GetInt("Transmission") * 0.02f + PlayerPrefs.GetInt("Turbo") * 0.03f + PlayerPrefs.GetInt("NOS") * 0.01f;
+		float powerUp = powerFactor * playerPower;
 
 		// Upgrades add weight and Diet removes it; high Diet makes the factor negative and lowers
 		// mass.
-		float WeightDown = PlayerPrefs.GetInt("Engine") * 0.03f + PlayerPrefs.GetInt("Transmission") * 0.01f + PlayerPrefs.GetInt("Inject") * 0.01f + PlayerPrefs.GetInt("Turbo") * 0.02f - PlayerPrefs.GetInt("Diet") * 0.05f;
-		float speedDown = WeightDown * playerWeight;
+		float weightFactor = PlayerPrefs.GetInt("Engine") * 0.03f + PlayerPrefs.GetInt("Transmission") * 0.01f + PlayerPrefs.GetInt("Inject") * 0.01f + PlayerPrefs.GetInt("Turbo") * 0.02f - PlayerPrefs.GetInt("Diet") * 0.05f;
+		float weightUp = weightFactor * playerWeight;
 
 		MaxSpeed = Mathf.Round(playerMaxSpeed + speedUp);
-		PlayerAcceleration = Mathf.Round(playerPower + P_speedUp);
-		PlayerMass = Mathf.Round(playerWeight + speedDown);
+		PlayerAcceleration = Mathf.Round(playerPower + powerUp);
+		PlayerMass = Mathf.Round(playerWeight + weightUp);
 
 		Gears = player.GetComponent<Car>().Gears;
 
@@ -206,11 +206,11 @@ public class RaceSpawn : MonoBehaviour {
 				stockRims[i].SetActive(false);
 			}
 			Transform[] RimsPos = player.GetComponent<Car>().WheelPos;
-			int internalRims = PlayerPrefs.GetInt("Rims");
+			int rimsIndex = PlayerPrefs.GetInt("Rims");
 			GameObject[] wheel = new GameObject[RimsPos.Length];
 			for (int i = 0; i < RimsPos.Length; i++)
 			{
-				wheel[i] = Instantiate(Rims[internalRims], RimsPos[i].position, RimsPos[i].rotation) as GameObject;
+				wheel[i] = Instantiate(Rims[rimsIndex], RimsPos[i].position, RimsPos[i].rotation) as GameObject;
 			}
 			for (int i = 0; i < wheel.Length; i++)
 			{
@@ -238,13 +238,13 @@ public class RaceSpawn : MonoBehaviour {
 	{
 		GameObject car = Cars[PlayerPrefs.GetInt("PlayerCar")];
 
-		int Points = PlayerPrefs.GetInt("Track");
+		int CurTrack = PlayerPrefs.GetInt("Track");
 
 		int opponentId = 0;
 
 		// Tier picks a range of OpponentCars indices; Random.Range with ints excludes the upper
 		// bound. Tiers outside 1..5 keep index 0.
-		switch ((Points/10) + 1)
+		switch ((CurTrack/10) + 1)
 		{
 			case 1:
 			opponentId = UnityEngine.Random.Range(0,2);
@@ -284,11 +284,11 @@ public class RaceSpawn : MonoBehaviour {
 		// index range.
 		int tournCounter = PlayerPrefs.GetInt("Tournament") % 5;
 
-		int Points = PlayerPrefs.GetInt("Track");
+		int CurTrack = PlayerPrefs.GetInt("Track");
 
 		int opponentId = 0;
 
-		switch ((Points/10) + 1)
+		switch ((CurTrack/10) + 1)
 		{
 			case 1:
 			if (tournCounter <=2)
