@@ -243,7 +243,7 @@ public class RaceSpawn : MonoBehaviour {
 		int opponentId = 0;
 
 		// Tier picks a range of OpponentCars indices; Random.Range with ints excludes the upper
-		// bound. Tiers outside 1..5 keep index 0.
+		// bound. Tiers outside 0..4 keep index 0.
 		switch ((CurTrack/10) + 1)
 		{
 			case 1:
