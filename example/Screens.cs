@@ -31,7 +31,7 @@ public static class Screens
 		rewardControl.CurrentDay = Window("RewardWindow", false);
 		rewardControl.RewardWindow = rewardControl.CurrentDay.gameObject;
 		rewardControl.Days = new UILabel[5];
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < rewardControl.Days.Length; i++)
 		{
 			rewardControl.Days[i] = With<UILabel>("Day" + (i + 1));
 			rewardControl.Days[i].text = "Day " + (i + 1);
@@ -61,7 +61,7 @@ public static class Screens
 			spawn.BossCars[i] = Prefab(CarObject("Boss" + i, "Opponent", 180 + 30 * i, 110 + 60 * i, 1300, 5, 1 + i, 50000 + 20000 * i));
 		spawn.Spoilers = new GameObject[5];
 		spawn.Rims = new GameObject[5];
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < spawn.Spoilers.Length; i++)
 		{
 			spawn.Spoilers[i] = Prefab(new GameObject("Spoiler" + i));
 			spawn.Rims[i] = Prefab(new GameObject("Rims" + i));
